@@ -1,0 +1,7 @@
+namespace Lorsaro.Events.Observables
+{
+  public class LoginEvent : BaseObservable { }
+  
+  public class LogoutEvent : BaseObservable { }
+  
+}

@@ -1,0 +1,22 @@
+using System;
+using AndroidX.Core.Content;
+using Xamarin.Essentials;
+
+namespace Lorsaro.Events
+{
+  public class BaseObservable : IObservableEvent
+  {
+    public virtual Action Event { get; set; }
+
+    public virtual void Raise(params object[] arguments)
+    {
+      if (arguments is null || arguments.Length == 0)
+      {
+        Event?.Invoke();
+        return;
+      }
+
+      Event?.DynamicInvoke(arguments);
+    }
+  }
+}
