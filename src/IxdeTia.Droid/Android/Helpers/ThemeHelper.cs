@@ -1,5 +1,4 @@
 using Android.Widget;
-using AndroidX.AppCompat.Widget;
 using Lorsaro;
 
 namespace IxdeTia.Droid.Helpers

@@ -2,7 +2,6 @@ using Android.Views;
 using System;
 using System.Linq;
 using System.Reflection;
-using Java.Lang;
 using Android.Runtime;
 using Android.Graphics;
 using Android.Graphics.Drawables;

@@ -2,6 +2,15 @@ using System;
 
 namespace Lorsaro.Enums
 {
+  public enum RootSection
+  {
+    Home,
+    Portfolio,
+    Forum,
+    Casusses,
+    Account
+  }
+
   public static class RootSectionExtensions
   {
     public static string GetFriendlyName(this RootSection value)

@@ -1,5 +1,4 @@
 using System;
-using AndroidX.Core.Content;
 using Xamarin.Essentials;
 
 namespace Lorsaro.Events

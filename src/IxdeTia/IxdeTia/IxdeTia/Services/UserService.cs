@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Lorsaro.Extensions;
-using Java.Net;
 
 namespace Lorsaro.Services
 {

@@ -1,0 +1,9 @@
+using Android.App;
+
+namespace IxdeTia.Droid.Activities
+{
+    [Activity(Label = "IxdeTia", MainLauncher = true)]
+    public class MainActivity : Activity
+    {
+    }
+}

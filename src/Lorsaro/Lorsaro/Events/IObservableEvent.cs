@@ -1,0 +1,7 @@
+namespace Lorsaro.Events
+{
+  public interface IObservableEvent
+  {
+    void Raise(params object[] arguments);
+  }
+}

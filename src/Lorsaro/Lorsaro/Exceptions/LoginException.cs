@@ -1,0 +1,9 @@
+using System;
+
+namespace Lorsaro.Exceptions
+{
+  public class LoginException : Exception
+  {
+    public LoginException(string message, Exception innerException) : base(message, innerException) { }
+  }
+}

@@ -1,0 +1,10 @@
+using SimpleInjector;
+
+namespace Lorsaro
+{
+  public interface ISharedApplication
+  {
+    Container Container();
+    void InitializeApp();
+  }
+}

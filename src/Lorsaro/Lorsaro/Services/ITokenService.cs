@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Lorsaro.Services
+{
+  public interface ITokenService
+  {
+    Task SetToken(string token);
+  }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Lorsaro.Services
+{
+  public interface IWebService
+  {
+    Task<bool> InvokeLogoutIfNeeded(string url);
+  }
+}
