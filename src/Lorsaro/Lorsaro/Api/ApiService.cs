@@ -11,11 +11,12 @@ namespace Lorsaro.Api
 
     private HttpClient AuthenticatedHttpClient;
     private HttpClient HttpClient;
+    private RefitSettings Settings = new RefitSettings(new NewtonsoftJsonContentSerializer());
 
 
     public ApiService()
     {
-      Host = "https://wellbeing.example";
+      Host = Environment.GetEnvironmentVariable("IXDETIA_API_HOST") ?? "https://wellbeing.example";
 
       AuthenticatedHttpClient = new HttpClient(new AuthenticatedHttpClientHandler()) {BaseAddress = new Uri(Host)};
       AuthenticatedHttpClient.DefaultRequestHeaders.Add("Accept", "application/json");
@@ -26,12 +27,12 @@ namespace Lorsaro.Api
 
     public T Client<T>(RefitSettings settings = null)
     {
-      return RestService.For<T>(HttpClient, settings);
+      return RestService.For<T>(HttpClient, settings ?? Settings);
     }
 
     public T AuthenticatedClient<T>()
     {
-      return RestService.For<T>(AuthenticatedHttpClient);
+      return RestService.For<T>(AuthenticatedHttpClient, Settings);
     }
   }
 }
