@@ -16,6 +16,7 @@ namespace IxdeTia.Droid
 
 		public override async Task FinalizeLogin()
 		{
+			await App.Resolve<INotificationService>().PushCachedToken();
 		}
 
 		public override void InitializeContainer()

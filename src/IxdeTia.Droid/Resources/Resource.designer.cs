@@ -26,6 +26,22 @@ namespace IxdeTia.Droid
             public const int appbeuteltjes_avatar_paars = 0x7f020003;
         }
 
+        public partial class Id
+        {
+            public const int email = 0x7f060000;
+            public const int forgot_password_button = 0x7f060001;
+            public const int login_button = 0x7f060002;
+            public const int login_form = 0x7f060003;
+            public const int password = 0x7f060004;
+            public const int root = 0x7f060005;
+            public const int web_view = 0x7f060006;
+        }
+
+        public partial class Layout
+        {
+            public const int activity_main = 0x7f070000;
+        }
+
         public partial class Mipmap
         {
             public const int beuteltjes_push_icon = 0x7f030000;

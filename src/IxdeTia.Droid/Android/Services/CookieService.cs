@@ -1,13 +1,14 @@
 using System.Threading.Tasks;
 using Android.Webkit;
 using Lorsaro;
+using Lorsaro.Enums;
 using Lorsaro.Services;
 
 namespace IxdeTia.Droid.Services
 {
     public class CookieService
     {
-        private async Task SetSessionCookie()
+        public async Task SetSessionCookie()
         {
             CookieManager cookieManager = CookieManager.Instance;
             cookieManager.SetAcceptCookie(true);
@@ -15,7 +16,7 @@ namespace IxdeTia.Droid.Services
                        
             foreach (string cookie in await App.Resolve<IUserService>().GetCookies())
             {
-                cookieManager.SetCookie("https://app-host.example/", cookie);
+                cookieManager.SetCookie(RootSection.Home.GetRootUrl(), cookie);
             }
 
             cookieManager.Flush();

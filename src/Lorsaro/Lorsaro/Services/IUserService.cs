@@ -9,6 +9,7 @@ namespace Lorsaro.Services
     Task<User> CurrentUser();
     Task<List<string>> GetCookies();
     Task<bool> HasUser();
+    Task<Auth> GetAuthenticationDetails();
     Task Logout();
     Task<bool> RequestNewPassword(string username);
     Task<User> Login();

@@ -23,9 +23,10 @@ namespace Lorsaro.Services
     {
       if (!isLoginPage(url)) return false;
 
-      App.Resolve<IUserService>().Logout();
+      var auth = await App.Resolve<IUserService>().GetAuthenticationDetails();
+      await App.Resolve<IUserService>().Logout();
 
-      var user = await App.Resolve<IUserService>().Login();
+      var user = auth == null ? null : await App.Resolve<IUserService>().Login(auth.Email, auth.Password);
 
       if (user == null)
       {
