@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Webkit;
@@ -59,6 +60,13 @@ namespace IxdeTia.Droid.Activities
             this.ForgotPasswordButton.Click += this.OnForgotPasswordClicked;
             this.Listen();
 
+            if (this.NotificationService.IsNotificationIntent(this.Intent))
+            {
+                this.NotificationService.RegisterPendingNotification(this.NotificationService.GetNotificationFromIntent(this, this.Intent));
+            }
+
+            await this.NotificationService.EnableNotifications(this);
+
             try
             {
                 if (await (App.Instance as AndroidApp).PerformStartUp())
@@ -75,17 +83,29 @@ namespace IxdeTia.Droid.Activities
             this.ShowLoginForm();
         }
 
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+
+            if (this.NotificationService.IsNotificationIntent(intent))
+            {
+                NotificationTapped.Fire(this.NotificationService.GetNotificationFromIntent(this, intent));
+            }
+        }
+
         private void Listen()
         {
             CoreEventObserver observer = App.Resolve<CoreEventObserver>();
             ((BaseObservable)observer.Get<LoginEvent>()).Event = () => (App.Instance as AndroidApp).FinalizeLogin();
             ((BaseObservable)observer.Get<LogoutEvent>()).Event = this.ShowLoginForm;
             ((ReloadUserCookieEvent)observer.Get<ReloadUserCookieEvent>()).Event = goTo => this.OpenSite(goTo);
+            ((NotificationTapped)observer.Get<NotificationTapped>()).Event = notification => this.RunOnUiThread(() => this.WebView.LoadUrl(notification.Url));
         }
 
         private async Task OpenSite(string url = null)
         {
             await new CookieService().SetSessionCookie();
+            url = string.IsNullOrEmpty(url) ? this.NotificationService.PopPendingNotification()?.Url : url;
 
             this.RunOnUiThread(() =>
             {
