@@ -8,14 +8,14 @@ namespace IxdeTia.Droid
     {
         public partial class Color
         {
-            public const int main_theme_color = 0x7f040000;
-            public const int main_theme_color_50 = 0x7f040001;
+            public const int main_theme_color = 0x7f050000;
+            public const int main_theme_color_50 = 0x7f050001;
         }
 
         public partial class Dimension
         {
-            public const int theme_corner_radius = 0x7f050000;
-            public const int theme_font_size = 0x7f050001;
+            public const int theme_corner_radius = 0x7f060000;
+            public const int theme_font_size = 0x7f060001;
         }
 
         public partial class Drawable
@@ -28,18 +28,18 @@ namespace IxdeTia.Droid
 
         public partial class Id
         {
-            public const int email = 0x7f060000;
-            public const int forgot_password_button = 0x7f060001;
-            public const int login_button = 0x7f060002;
-            public const int login_form = 0x7f060003;
-            public const int password = 0x7f060004;
-            public const int root = 0x7f060005;
-            public const int web_view = 0x7f060006;
+            public const int email = 0x7f070003;
+            public const int forgot_password_button = 0x7f070006;
+            public const int login_button = 0x7f070005;
+            public const int login_form = 0x7f070002;
+            public const int password = 0x7f070004;
+            public const int root = 0x7f070000;
+            public const int web_view = 0x7f070001;
         }
 
         public partial class Layout
         {
-            public const int activity_main = 0x7f070000;
+            public const int activity_main = 0x7f040000;
         }
 
         public partial class Mipmap
