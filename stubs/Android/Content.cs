@@ -94,6 +94,8 @@ namespace Android.Content
 
         public Intent PutExtra(string name, int value) => Put(name, value);
 
+        public Intent PutExtra(string name, string[] value) => Put(name, value);
+
         public bool HasExtra(string name) => Extras?.Values.ContainsKey(name) == true;
 
         public int GetIntExtra(string name, int defaultValue) => Extras?.Get(name) is int value ? value : defaultValue;
@@ -128,7 +130,7 @@ namespace Android.Content
 
         public override string ToString()
         {
-            string extras = Extras == null ? "" : " {" + string.Join(", ", Extras.Values.Select(e => $"{e.Key}={e.Value}")) + "}";
+            string extras = Extras == null ? "" : " {" + string.Join(", ", Extras.Values.Select(e => $"{e.Key}={(e.Value is string[] list ? string.Join(",", list) : e.Value)}")) + "}";
             return $"{Action ?? Component?.Name} {Data} {Type} {Package}".Replace("  ", " ").Trim() + extras;
         }
     }

@@ -91,7 +91,7 @@ namespace IxdeTia.Tests
             var chooser = this.Activity.StartedIntents.Last();
             var email = (Intent)chooser.Extras.Get(Intent.ExtraIntent);
             Assert.Equal((Intent.ActionChooser, "Verstuur een email met..."), (chooser.Action, chooser.Extras.GetString(Intent.ExtraTitle, null)));
-            Assert.Equal((Intent.ActionSend, "mailto:info@example.com", "info@example.com", "RISE"), (email.Action, email.Data.ToString(), email.Extras.GetString(Intent.ExtraEmail, null), email.Extras.GetString(Intent.ExtraSubject, null)));
+            Assert.Equal((Intent.ActionSend, "mailto:info@example.com", "info@example.com", "RISE"), (email.Action, email.Data.ToString(), ((string[])email.Extras.Get(Intent.ExtraEmail)).Single(), email.Extras.GetString(Intent.ExtraSubject, null)));
 
             Assert.True(OpenService.Call(this.Activity, "06 123 456"));
             Assert.Equal((Intent.ActionCall, "tel:06123456"), (this.Activity.StartedIntents.Last().Action, this.Activity.StartedIntents.Last().Data.ToString()));

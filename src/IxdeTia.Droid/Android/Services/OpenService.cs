@@ -12,7 +12,7 @@ namespace IxdeTia.Droid.Services
             try {
                 Intent intent = new Intent(Intent.ActionSend);
                 intent.SetType("*/*");
-                intent.PutExtra(Intent.ExtraEmail, email);
+                intent.PutExtra(Intent.ExtraEmail, new string[] { email });
                 intent.PutExtra(Intent.ExtraSubject, "RISE");
                 intent.PutExtra(Intent.ExtraText, "");
                 intent.SetData (Android.Net.Uri.Parse ("mailto:" + email));
