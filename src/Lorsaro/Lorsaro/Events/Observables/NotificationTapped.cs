@@ -12,7 +12,7 @@ namespace Lorsaro.Events.Observables
     public override void Raise(params object[] arguments)
     {
       if (arguments.Length <= 0) return;
-      Event?.Invoke((Notification)(dynamic)arguments[0]);
+      Event?.Invoke((Notification)arguments[0]);
     }
 
     public static void Fire(Notification notification) => CoreEventObserver.RaiseEvent<NotificationTapped>( notification );

@@ -9,7 +9,7 @@ namespace Lorsaro.Events.Observables
     public override void Raise(params object[] arguments)
     {
       if (arguments.Length <= 0) return;
-      Event?.Invoke((string)(dynamic)arguments[0]);
+      Event?.Invoke((string)arguments[0]);
     }
 
     public static void Fire(string goTo) => CoreEventObserver.RaiseEvent<ReloadUserCookieEvent>( goTo );
