@@ -17,7 +17,7 @@ namespace IxdeTia.Droid.Helpers
             {
                 Android.Graphics.Drawables.GradientDrawable shape = new Android.Graphics.Drawables.GradientDrawable();
                 shape.SetCornerRadius(radius);
-                shape.SetColor((int)Theme.SecondaryColor.Transform());
+                shape.SetColor(Theme.SecondaryColor.Transform());
                 shape.SetStroke(0, Theme.SecondaryColor.Transform());
                 button.Background = shape;
                 button.SetTextColor(Theme.SecondaryContrastColor.Transform());
@@ -33,7 +33,7 @@ namespace IxdeTia.Droid.Helpers
             {
                 Android.Graphics.Drawables.GradientDrawable shape = new Android.Graphics.Drawables.GradientDrawable();
                 shape.SetCornerRadius(radius);
-                shape.SetColor((int)Theme.SecondaryColor.Transform());
+                shape.SetColor(Theme.SecondaryColor.Transform());
                 shape.SetStroke(0, Theme.SecondaryColor.Transform());
                 button.Background = shape;
                 button.SetTextColor(Theme.SecondaryContrastColor.Transform());
