@@ -34,7 +34,7 @@ namespace IxdeTia.Droid.Views
                 RelativeLayout Loader = this.GetLoader();
 
                 Loader.Visibility = ViewStates.Visible;
-                this.Root.AddView(Loader, new ViewGroup.LayoutParams(-1, -1));
+                this.Root.AddView(Loader, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
                 Loader.RequestFocus();
             });
         }
