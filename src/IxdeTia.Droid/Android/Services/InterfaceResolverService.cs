@@ -22,16 +22,16 @@ namespace IxdeTia.Droid.Services
             }
         }
 
-        public void Resolve(Fragment activity)
+        public void Resolve(Fragment fragment)
         {
             SimpleInjector.Container container = App.Instance.Container();
 
-            foreach (var field in activity.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            foreach (var field in fragment.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
             {
                 if (field.FieldType.IsInterface && field.FieldType.Name != "IValueCallback" )
                 {
                     object resolved = container.GetInstance(field.FieldType);
-                    if (resolved != null) field.SetValue(activity, resolved);
+                    if (resolved != null) field.SetValue(fragment, resolved);
                 }
             }
         }
