@@ -19,7 +19,7 @@ namespace IxdeTia.Droid.Services.Notifications
 {
     public class NotificationService : INotificationService
     {
-        public static readonly int Indentifier = 666;
+        public static readonly int Identifier = 666;
         public static readonly string ChannelID = "ixdetia";
         public static readonly string IntentNotificationID = "id";
         private string PendingToken = "";
@@ -147,7 +147,7 @@ namespace IxdeTia.Droid.Services.Notifications
 
             Intent intent = new Intent(context, typeof(MainActivity));
             intent.SetFlags(ActivityFlags.SingleTop);
-            intent.PutExtra(NotificationService.IntentNotificationID,  NotificationService.Indentifier + DateTime.Now.Millisecond);
+            intent.PutExtra(NotificationService.IntentNotificationID,  NotificationService.Identifier + DateTime.Now.Millisecond);
 
             if (parameters != null)
             {
@@ -160,7 +160,7 @@ namespace IxdeTia.Droid.Services.Notifications
             PendingIntent pendingIntent = PendingIntent.GetActivity(context, new Random().Next(), intent, PendingIntentFlags.UpdateCurrent);
             notificationBuilder.SetContentIntent(pendingIntent);
 
-            int notificationID = int.Parse(string.Format("{0}{1}", NotificationService.Indentifier, DateTime.Now.Millisecond));
+            int notificationID = int.Parse(string.Format("{0}{1}", NotificationService.Identifier, DateTime.Now.Millisecond));
             GetManager(context).Notify(notificationID, notificationBuilder.Build());
         }
     }
